@@ -24,6 +24,17 @@ namespace UnitTests
         }
 
         [Fact]
+        public void NullInsertedOrSet_RendersAsEmptyField()
+        {
+            var record = new CsvRecord(tokens: new[] { "a", "b" });
+
+            record.Insert(0, null);
+            record[2] = null;
+
+            Assert.Equal("\"\",\"a\",\"\"", record.ToString());
+        }
+
+        [Fact]
         public void OutOfRange_InsertAndRemoveAtThrow_IndexerGivesNull()
         {
             var record = new CsvRecord(tokens: new[] { "a" });

@@ -95,7 +95,7 @@ namespace ACT.Utilities.CsvIO
         public string this[int index]
         {
             // An index outside the range returns null instead of throwing. The setter likewise
-            // ignores such an index silently.
+            // ignores such an index silently, and stores a null value as an empty string.
             get
             {
                 string ret = null;
@@ -107,7 +107,7 @@ namespace ACT.Utilities.CsvIO
             set
             {
                 if (index >= 0 && index < this.Count)
-                    this.tokens_[index] = value;
+                    this.tokens_[index] = value ?? string.Empty;
             }
         }
 
@@ -152,11 +152,11 @@ namespace ACT.Utilities.CsvIO
         public void Insert(int index, string value)
         {
             // Index must point at an existing token, so this cannot append at position Count. Use
-            // Add for that. Unlike Add, a null value is stored as it is.
+            // Add for that. Like Add, a null value is stored as an empty string.
             if (index < 0 || index >= this.Count)
                 throw new ArgumentOutOfRangeException("index");
 
-            this.tokens_.Insert(index, value);
+            this.tokens_.Insert(index, value ?? string.Empty);
         }
 
         /// <summary>
