@@ -117,11 +117,7 @@ namespace ACT.Utilities.CsvIO
         /// <param name="value">追加する文字列</param>
         public void Add(string value)
         {
-            var tmp = value;
-            if (tmp == null)
-                tmp = string.Empty;
-
-            this.tokens_.Add(tmp);
+            this.tokens_.Add(value ?? string.Empty);
         }
 
         /// <summary>
